@@ -15,6 +15,7 @@ namespace UsbFlashDrivesControl.Log
         /// </summary>
         public static void Write(string message, MessageType messageType)
         {
+            Directory.CreateDirectory(Path.GetDirectoryName(LogFile));
             try
             {
                 m_LogWriter = new StreamWriter(LogFile, true);
