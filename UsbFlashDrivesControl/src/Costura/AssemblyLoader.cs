@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Compression;
 using System.Reflection;
 
 namespace Costura
@@ -9,46 +8,50 @@ namespace Costura
     {
         public static Assembly ReadExistingAssembly(string name)
         {
-            var currentDomain = AppDomain.CurrentDomain; var assemblies = currentDomain.GetAssemblies();
-
-            foreach (var assembly in assemblies)
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
-                var commaPos = assembly.FullName.IndexOf(','); var fileName = assembly.FullName.ToLowerInvariant();
+                var commaPos = assembly.FullName.IndexOf(',');
+                var assemblyName = assembly.FullName.ToLowerInvariant();
 
                 // The name is cut at the first comma, so "Foo, Version=1.0" becomes "foo"; a comma
                 // at position zero or one leaves the full name.
-                if (commaPos > 1) fileName = fileName.Substring(0, commaPos);
+                if (commaPos > 1) assemblyName = assemblyName.Substring(0, commaPos);
 
                 // Comparing against the lowercased name keeps a loaded assembly from being loaded
                 // a second time from the embedded bytes.
-                if (fileName == name) return assembly;
+                if (assemblyName == name) return assembly;
             }
             return null;
         }
 
         static Stream GetAssemblyStream(Assembly executingAssembly, string name)
         {
-            var resourceFilename = name + ".dll"; return executingAssembly.GetManifestResourceStream(resourceFilename);
+            return executingAssembly.GetManifestResourceStream(name + ".dll");
         }
         static byte[] ReadStream(Stream input)
         {
             // This does a single Read of the whole length, so the stream must report its length.
-            var buffer = new byte[input.Length]; input.Read(buffer, 0, buffer.Length); return buffer;
+            var buffer = new byte[input.Length];
+            input.Read(buffer, 0, buffer.Length);
+            return buffer;
         }
         static Stream GetDebugStream(Assembly executingAssembly, string name)
         {
-            var resourceFilename = name + ".pdb"; return executingAssembly.GetManifestResourceStream(resourceFilename);
+            return executingAssembly.GetManifestResourceStream(name + ".pdb");
         }
 
         public static Assembly ResolveAssembly(object sender, ResolveEventArgs e)
         {
-            var assemblyName = new AssemblyName(e.Name); var name = assemblyName.Name.ToLowerInvariant();
+            var name = new AssemblyName(e.Name).Name.ToLowerInvariant();
 
             // An assembly already in the domain is returned before the embedded resources are
             // searched.
-            var existing = ReadExistingAssembly(name); if (existing != null) return existing;
+            var existing = ReadExistingAssembly(name);
+            if (existing != null) return existing;
 
-            var resourceName = "costura." + name; var executingAssembly = Assembly.GetExecutingAssembly(); byte[] bytes;
+            var resourceName = "costura." + name;
+            var executingAssembly = Assembly.GetExecutingAssembly();
+            byte[] bytes;
 
             using (var input = GetAssemblyStream(executingAssembly, resourceName))
             {
@@ -65,7 +68,7 @@ namespace Costura
                 {
                     // Symbols are loaded together with the assembly only when a matching pdb
                     // resource is embedded.
-                    var pdbBytes = ReadStream(input); return Assembly.Load(bytes, pdbBytes);
+                    return Assembly.Load(bytes, ReadStream(input));
                 }
             }
 
@@ -74,10 +77,8 @@ namespace Costura
 
         public static void Attach()
         {
-            var currentDomain = AppDomain.CurrentDomain;
-
             // This must be attached before any type from an embedded library is first used.
-            currentDomain.AssemblyResolve += ResolveAssembly;
+            AppDomain.CurrentDomain.AssemblyResolve += ResolveAssembly;
         }
     }
 
